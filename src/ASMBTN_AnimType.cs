@@ -1,0 +1,1 @@
+public enum ASMBTN_AnimType { None, TOUCH_BOUNCE, LEFT_BOUNCE, RIGHT_BOUNCE }

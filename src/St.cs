@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class St
+{
+	static public void Log( string _str )
+	{
+		Debug.Log( _str );
+	}
+}
