@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GamePlay : MonoBehaviour
 {
-	public static GamePlay Instance;
+	static public GamePlay Instance;
 	
 	public int currentLevel;
 	

@@ -12,7 +12,7 @@ public class MenuBG : MonoBehaviour
 		bg = this;
 	}
 	
-	public static void Toggle( bool b )
+	static public void Toggle( bool b )
 	{
 		bg.GetComponent<UIPanel>().enabled = b;
 	}
