@@ -21,6 +21,19 @@ class Program
 		Debug.Log( "\n== " + _what );
 	}
 
+	// The prompt grows in, one of its buttons is touched, and it shrinks away.
+	static void Prompt( GameObject _rating, GameObject _button )
+	{
+		AppRating.Toggle( true );
+		Frames( 11 );
+		ShowPrompt( _rating, _button );
+		Step( "Touch on its '" + _button.name + "' button" );
+		UICamera.Touch( _button );
+		Frames( 22 );
+		ShowPrompt( _rating, _button );
+		Debug.Log( "Rate prompt due: " + AppRating.IsLimitReached() );
+	}
+
 	static void ShowPrompt( GameObject _rating, GameObject _button )
 	{
 		Debug.Log( "Rate prompt scale " + _rating.transform.localScale.x + ", panel on: " + _rating.GetComponent<UIPanel>().enabled
@@ -113,26 +126,12 @@ class Program
 		Frames( 10 );
 
 		Step( "First start: the rate prompt is due: " + AppRating.IsLimitReached() + "; it grows in" );
-		AppRating.Toggle( true );
-		Frames( 11 );
-		ShowPrompt( rating, prompt[ 1 ] );
-		Step( "Touch on its 'remind me later' button" );
-		UICamera.Touch( prompt[ 1 ] );
-		Frames( 22 );
-		ShowPrompt( rating, prompt[ 0 ] );
-		Debug.Log( "Rate prompt due: " + AppRating.IsLimitReached() );
+		Prompt( rating, prompt[ 1 ] );
 
 		Step( "Five more counts, then the prompt again" );
 		for ( int i = 0; i < 5; i ++ ) { AppRating.AddToCount(); }
 		Debug.Log( "Rate prompt due: " + AppRating.IsLimitReached() );
-		AppRating.Toggle( true );
-		Frames( 11 );
-		ShowPrompt( rating, prompt[ 0 ] );
-		Step( "Touch on its 'rate' button" );
-		UICamera.Touch( prompt[ 0 ] );
-		Frames( 22 );
-		ShowPrompt( rating, prompt[ 0 ] );
-		Debug.Log( "Rate prompt due: " + AppRating.IsLimitReached() );
+		Prompt( rating, prompt[ 0 ] );
 
 		Step( "Touch on the sprite button, and on the unselected one of two selectable buttons" );
 		UICamera.Touch( sprite );

@@ -173,12 +173,12 @@ namespace UnityEngine
 
 		internal void Wake()
 		{
-			if ( ! b_Awake ) { b_Awake = true; Call( "Awake", new object[ 0 ] ); }
-			if ( enabled ) { Call( "OnEnable", new object[ 0 ] ); }
+			if ( ! b_Awake ) { b_Awake = true; Call( "Awake" ); }
+			if ( enabled ) { Call( "OnEnable" ); }
 		}
 
 		// The most derived method of that name, of any access, taking the value; else one taking none.
-		internal void Call( string _name, object[] _args )
+		internal void Call( string _name, params object[] _args )
 		{
 			for ( System.Type t = GetType(); t != typeof( MonoBehaviour ); t = t.BaseType )
 			{
@@ -190,7 +190,7 @@ namespace UnityEngine
 					return;
 				}
 			}
-			if ( _args.Length == 1 ) { Call( _name, new object[ 0 ] ); }
+			if ( _args.Length == 1 ) { Call( _name ); }
 		}
 	}
 
@@ -325,9 +325,9 @@ namespace UnityEngine
 			List<MonoBehaviour> l = GameObject.l_Scene.ToArray().SelectMany( go => go.GetComponents<MonoBehaviour>() ).ToList();
 			foreach ( MonoBehaviour mb in l.Where( Runs ) )
 			{
-				if ( ! mb.b_Started ) { mb.b_Started = true; mb.Call( "Start", new object[ 0 ] ); }
+				if ( ! mb.b_Started ) { mb.b_Started = true; mb.Call( "Start" ); }
 			}
-			foreach ( MonoBehaviour mb in l.Where( Runs ) ) { mb.Call( "Update", new object[ 0 ] ); }
+			foreach ( MonoBehaviour mb in l.Where( Runs ) ) { mb.Call( "Update" ); }
 		}
 
 		static private bool Runs( MonoBehaviour _mb ) { return ! _mb.b_Gone && _mb.enabled && _mb.gameObject.activeInHierarchy; }
