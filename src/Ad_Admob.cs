@@ -43,6 +43,16 @@ public class Ad_Admob : CYRETIX.Ad_Base
         AdmobAdAgent.OnDismissScreenInterstitial += OnDismissScreenFull;
 	}
 
+    private void OnDisable()
+    {
+        AdmobAdAgent.OnReceiveAd -= OnReceiveBanner;
+        AdmobAdAgent.OnFailedToReceiveAd -= OnFailedToReceiveBanner;
+
+        AdmobAdAgent.OnReceiveAdInterstitial -= OnReceiveFull;
+        AdmobAdAgent.OnFailedToReceiveAdInterstitial -= OnFailedToReceiveFull;
+        AdmobAdAgent.OnDismissScreenInterstitial -= OnDismissScreenFull;
+    }
+
     public override void Load()
     {
         SetAdStatus( CYRETIX.AdType.Banner, CYRETIX.AdStatus.Loading );

@@ -26,6 +26,7 @@ namespace UnityEngine
 		{
 			if ( _o is GameObject go )
 			{
+				go.SetActive( false );
 				foreach ( Transform t in go.transform.l_Children.ToArray() ) { Destroy( t.gameObject ); }
 				go.transform.parent = null;
 				GameObject.l_Scene.Remove( go );
@@ -92,6 +93,7 @@ namespace UnityEngine
 		public void SetActive( bool _b )
 		{
 			bool was = b_Active;
+			if ( ! _b && was ) { Sleep(); }
 			b_Active = _b;
 			if ( _b && ! was ) { Wake(); }
 		}
@@ -102,6 +104,14 @@ namespace UnityEngine
 			if ( ! activeInHierarchy ) { return; }
 			foreach ( MonoBehaviour mb in GetComponents<MonoBehaviour>() ) { mb.Wake(); }
 			foreach ( Transform t in transform.l_Children.ToArray() ) { t.gameObject.Wake(); }
+		}
+
+		// OnDisable for every enabled behaviour under an active object.
+		private void Sleep()
+		{
+			if ( ! activeInHierarchy ) { return; }
+			foreach ( MonoBehaviour mb in GetComponents<MonoBehaviour>().Where( mb => mb.enabled ) ) { mb.Call( "OnDisable" ); }
+			foreach ( Transform t in transform.l_Children.ToArray() ) { t.gameObject.Sleep(); }
 		}
 
 		public T GetComponent<T>() where T : Component { return GetComponents<T>().FirstOrDefault(); }

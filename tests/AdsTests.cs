@@ -113,9 +113,13 @@ public class AdsTests : SceneTest
 	public void TheInterstitialIsShownReloadedAndItsCloseReachesTheAsker()
 	{
 		Scene();
+		GameObject adcp = ADCP.GetInstance().gameObject;
+		adcp.SetActive( false );
+		adcp.SetActive( true );
 		Listener asker = Make( "Asker" ).AddComponent<Listener>();
 		AdManager.ShowInterstitialAd( asker.gameObject );
 		Assert.Equal( new[] { "closed" }, asker.heard );
+		Assert.Equal( 1, Said( "Ad_Admob OnDismissScreenFull" ) );
 		Assert.Equal( 1, Said( "AdMob interstitial interstitial shown" ) );
 		Assert.Equal( 1, Said( "Event hit: External Adverts | AdShown | (AdMob Interstitial) - Test | -1" ) );
 		Assert.True( ADCP.HasInterstitialAd( true ) );
