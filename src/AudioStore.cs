@@ -68,9 +68,7 @@ public class AudioStore : MonoBehaviour
     
     public void playSound( string name, int vol )
     {
-        AudioClip tempClip;
-        tempClip = getAudioClip (name);
-        audio.PlayOneShot (tempClip, vol);
+        audio.PlayOneShot (getAudioClip (name), vol);
     }
 
     public void playSound (AudioSource audSource, string name)
