@@ -56,11 +56,8 @@ public class SquareAdBH : MonoBehaviour
 		
 		// The background is 10% larger than the ad on each axis, truncated to whole pixels. For
 		// example, a 200×150 ad gets a 220×165 background.
-		float bgW = AD.width * 1.1f;
-		float bgH = AD.height * 1.1f;
-		
-		BG.width = (int) bgW;
-		BG.height = (int) bgH;
+		BG.width = (int) ( AD.width * 1.1f );
+		BG.height = (int) ( AD.height * 1.1f );
 		
 		// The collider matches the ad, not the larger background, so clicks on the border miss it.
 		GetComponent<BoxCollider>().size = new Vector3( AD.width,
